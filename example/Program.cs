@@ -19,6 +19,8 @@ public static class Program
 		EditorScenes.Register();
 		EditorScenes.CreateStartupObjects();
 		new GameObject("AdManager").AddComponent<AdManager>();
+		// The start-up scene's frame: its objects wake, start and keep themselves.
+		EngineHost.Frame();
 		EngineHost.LoadNow("MENU_BIKEMASTER");
 		EngineHost.Frame();
 	}

@@ -27,6 +27,8 @@ public class LevelParser : MonoBehaviour {
 	private static string levelpath;
 	public GUIStyle spublishStyle;
 	public static bool dialychallenge=false;
+	// Set when a level is read; the target scene's LevelEditorController builds its objects and clears it.
+	public static bool levelread=false;
 	public GameObject loadingscreen;
 	public GUITexture preloaderScreen,updateBtn,UpdatePopup,CloseBtn,publishpopup,publishpopupokbtn;
 	// levels skyboxes for new multiple skies
@@ -187,6 +189,7 @@ public class LevelParser : MonoBehaviour {
 		Menu.lvldistance=int.Parse(skynoandlvldistance[1]);
 		print("level loaded and skyno=="+Menu.skyboxnumber +" end distanceis="+Menu.lvldistance);
 		Debug.Log("found all objects in XMl= "+allnodes.Count);
+		levelread=true;
 		if(prevCreated.lvledit)
 		{print ("rrr");
 			loading.LoadTheLevel("LevelEditor");
@@ -442,6 +445,8 @@ public class LevelParser : MonoBehaviour {
 			readDataOneLevelready();
 		}
 		UpdateMeForUpLoadxMLParse();
+		if(Input.GetMouseButtonDown(0))
+			forerrorpop(Input.mousePosition);
 		// A daily challenge resets the countdown to 23:59:60.
 		if(dialychallenge==true)
 		{
@@ -471,6 +476,7 @@ public class LevelParser : MonoBehaviour {
 				}
 			}
 			timedis=(hou).ToString()+":"+(min).ToString()+":"+(Mathf.Floor(sec)).ToString();
+			displaytimer.text=timedis;
 		}
 		if(sec<=0)
 		startime=false;
@@ -559,6 +565,7 @@ public class LevelParser : MonoBehaviour {
 		dict.Add("caption", "Stunt Man 3D -New Bike Racing Game");
 		dict.Add("description","Can you Play my created level in stuntman 3D -New Bike Racing Game");
 		shareParams = dict;
+		FB.Feed(shareParams);
 	}
 	IEnumerator getCurrentVerion()
 	{

@@ -204,12 +204,14 @@ public class Levelcomplete : MonoBehaviour
 
 	private void Update()
 	{
-		clickcontrol(Input.mousePosition);
+		if (Input.GetMouseButtonDown(0))
+		{
+			clickcontrol(Input.mousePosition);
+		}
 	}
 
 	/// <summary>
-	/// Runs every frame with the pointer position and checks no button press, so a button's action
-	/// repeats while the pointer stays over it.
+	/// Runs the action of the button under the pointer, once for each press.
 	/// </summary>
 	private void clickcontrol(Vector2 pos)
 	{

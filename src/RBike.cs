@@ -575,6 +575,7 @@ public class RBike : MonoBehaviour
         {
             // Every touch that hits a named control adjusts the inputs once per physics step.
             // Holding two controls applies both.
+            JoyStickFunction();
             if (Input.touchCount > 0)
             {
                 foreach (Touch touch in Input.touches)

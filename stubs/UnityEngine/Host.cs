@@ -320,6 +320,7 @@ namespace UnityEngine
 		public static void LoadNow(string scene)
 		{
 			if (!scenes.TryGetValue(scene, out Action build)) { Debug.LogError("Scene '" + scene + "' is not registered"); return; }
+			FlushWake();
 			foreach (GameObject go in objects.Where(g => !g.destroyed && !g.IsPrefab && !g.IsKept && g.transform.parent == null).ToList()) DestroyNow(go);
 			destroyQueue.RemoveAll(d => d.obj.destroyed);
 			Application.loadedLevelName = scene;

@@ -1,0 +1,6 @@
+public class BodyTriggerCs
+{
+	public static bool Islevelcompleted;
+
+	public static bool EditorlevelComplete;
+}

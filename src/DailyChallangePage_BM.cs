@@ -1,0 +1,4 @@
+public class DailyChallangePage_BM
+{
+	public static bool isDailyChalLevelPlaying;
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Level-tile slider: creates a LevelSObject tile per level in a row, and locks the tiles past the
+/// unlock count (the first world's, as the level selection page reads it).
+/// </summary>
+public class LevelButtonsCreator_BM : MonoBehaviour
+{
+	public static LevelButtonsCreator_BM mee;
+
+	public Sprite[] _sprits;
+
+	public LevelSObject tilePrefab;
+
+	public Transform centre;
+
+	public float gap = 5f;
+
+	private List<LevelSObject> tiles = new List<LevelSObject>();
+
+	private void Awake()
+	{
+		mee = this;
+	}
+
+	private void Start()
+	{
+		for (int i = 0; i < CreateLevelButtons_BM.totalLevelsInGame; i++)
+		{
+			LevelSObject tile = Instantiate(tilePrefab);
+			tile.transform.parent = base.transform;
+			tile.transform.localPosition = new Vector3(i * gap, 0f, 0f);
+			tile.lvlNumber.text = string.Empty + (i + 1);
+			tile.objToCheck = centre;
+			tile.levelsBtnCreatorRef = this;
+			tiles.Add(tile);
+		}
+		RefreshTiles();
+	}
+
+	public void RefreshTiles()
+	{
+		int unlocked = PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1);
+		for (int i = 0; i < tiles.Count; i++)
+		{
+			tiles[i].isLock = ((i >= unlocked) ? 1 : 0);
+		}
+	}
+}

@@ -1,0 +1,4 @@
+public class Motorcycle_Controller
+{
+	public static int score;
+}

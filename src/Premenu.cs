@@ -1,0 +1,4 @@
+public class Premenu
+{
+	public static bool runWithOutStop;
+}

@@ -1,0 +1,4 @@
+public class gameEnum
+{
+	public const string Earnedcash = "Earnedcash";
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class triggercheck
+{
+	public static Vector3 savepos;
+}
