@@ -27,6 +27,7 @@ public static class Program
 
 	public static void Main()
 	{
+		EngineHost.realTime = true;
 		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null) Run(line);

@@ -29,6 +29,9 @@ namespace UnityEngine
 		static float fixedTime;
 		internal static string pendingLoad;
 		public static readonly List<string> openedURLs = new List<string>();
+		/// <summary>When set, each frame lasts its 0.02 s of real time, as in the engine (the example sets it; tests run frames at once).</summary>
+		public static bool realTime;
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
 		class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
 		class Routine { public MonoBehaviour owner; public string name; public Coroutine handle; public object wait; public float until; }
@@ -263,6 +266,7 @@ namespace UnityEngine
 		/// end of the frame (destroys and a pending scene load).</summary>
 		public static void Frame()
 		{
+			if (realTime) { while (clock.Elapsed.TotalSeconds < FrameTime) System.Threading.Thread.Sleep(1); clock.Restart(); }
 			FlushWake();
 			inFrame = true;
 			GUI.drawnLabels.Clear();
