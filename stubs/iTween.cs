@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	float time, delay, elapsed;
 	EaseType ease;
-	bool started, done, intValue;
+	bool begun, done, intValue;
 	Vector3 from, to;
 
 	public static Hashtable Hash(params object[] args)
@@ -37,7 +37,7 @@ public class iTween : MonoBehaviour
 		target.transform.localScale = t.Target("scale", original);
 		t.from = target.transform.localScale;
 		t.to = original;
-		t.started = true;
+		t.begun = true;
 	}
 
 	static iTween Launch(GameObject target, string kind, Hashtable args)
@@ -103,7 +103,7 @@ public class iTween : MonoBehaviour
 			to.x = F("to");
 			break;
 		}
-		started = true;
+		begun = true;
 	}
 
 	static float Turn(float a, float b)
@@ -130,7 +130,7 @@ public class iTween : MonoBehaviour
 		if (done) return;
 		elapsed += Time.deltaTime;
 		if (elapsed < delay) return;
-		if (!started) Begin();
+		if (!begun) Begin();
 		float t = time <= 0f ? 1f : Math.Min((elapsed - delay) / time, 1f);
 		Vector3 v = from + (to - from) * Ease(ease, t);
 		switch (kind)
