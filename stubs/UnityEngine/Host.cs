@@ -126,7 +126,7 @@ namespace UnityEngine
 			try
 			{
 				object result = mi.Invoke(target, values);
-				if (result is IEnumerator e && mi.Name != "GetEnumerator" && (name == "Start" || name.StartsWith("On"))) return StartCoroutine(target, e, name);
+				if (result is IEnumerator e && (name == "Start" || name.StartsWith("On"))) return StartCoroutine(target, e, name);
 				return result;
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); return null; }
@@ -144,15 +144,11 @@ namespace UnityEngine
 			if (original is Component comp) return Clone(comp.gameObject, position, rotation) is GameObject g ? g.components[comp.gameObject.components.IndexOf(comp)] : null;
 			if (!(original is GameObject go)) return original.ShallowCopy();
 			var map = new Dictionary<Object, Object>();
-			bool was = inFrame;
-			inFrame = false;
 			GameObject copy = CloneTree(go, map);
-			inFrame = was;
 			copy.transform.position = position ?? go.transform.position;
 			copy.transform.rotation = rotation ?? go.transform.rotation;
 			copy.transform.localScale = go.transform.lossyScale;
 			foreach (Component c in map.Values.OfType<Component>()) Remap(c, map);
-			foreach (GameObject g in map.Values.OfType<GameObject>()) pendingWake.Remove(g);
 			Wake(copy);
 			return copy;
 		}

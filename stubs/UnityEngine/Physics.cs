@@ -170,15 +170,22 @@ namespace UnityEngine
 
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity)
 		{
-			var hit = new RaycastHit2D { distance = float.MaxValue };
 			Vector3 dir = ((Vector3)direction).normalized;
-			foreach (Collider2D c in Active<Collider2D>(EngineHost.SceneObjects()))
+			var (c, d) = Nearest<Collider2D>(c => c.shape, origin, dir, true, distance);
+			return new RaycastHit2D { collider = c, distance = d, point = origin + (Vector2)(dir * d) };
+		}
+
+		/// <summary>The nearest active collider that a normalized ray meets within max, and its distance (0 when none).</summary>
+		internal static (T, float) Nearest<T>(Func<T, Shape> shape, Vector3 origin, Vector3 dir, bool flat, float max) where T : Behaviour
+		{
+			T best = null;
+			float bestDistance = 0;
+			foreach (T c in Active<T>(EngineHost.SceneObjects()))
 			{
-				float d = c.shape.Ray(origin, dir, true);
-				if (d >= 0 && d <= distance && d < hit.distance) hit = new RaycastHit2D { collider = c, distance = d, point = origin + (Vector2)(dir * d) };
+				float d = shape(c).Ray(origin, dir, flat);
+				if (d >= 0 && d <= max && (best == null || d < bestDistance)) (best, bestDistance) = (c, d);
 			}
-			if (hit.collider == null) hit.distance = 0;
-			return hit;
+			return (best, bestDistance);
 		}
 
 		/// <summary>The fixed step: moves the bodies, then sends enter/exit messages for overlaps that changed.</summary>
@@ -190,18 +197,8 @@ namespace UnityEngine
 			var now = new HashSet<(Behaviour, Behaviour)>();
 			var c2 = Active<Collider2D>(objects);
 			var c3 = Active<Collider>(objects);
-			for (int i = 0; i < c2.Count; i++)
-				for (int j = i + 1; j < c2.Count; j++)
-				{
-					Rigidbody2D ra = c2[i].attachedRigidbody, rb = c2[j].attachedRigidbody;
-					if ((ra || rb) && ra != rb && c2[i].shape.Overlaps(c2[j].shape, true)) now.Add((c2[i], c2[j]));
-				}
-			for (int i = 0; i < c3.Count; i++)
-				for (int j = i + 1; j < c3.Count; j++)
-				{
-					Rigidbody ra = c3[i].attachedRigidbody, rb = c3[j].attachedRigidbody;
-					if ((ra || rb) && ra != rb && c3[i].shape.Overlaps(c3[j].shape, false)) now.Add((c3[i], c3[j]));
-				}
+			Overlapping(c2, c => c.attachedRigidbody, c => c.shape, true, now);
+			Overlapping(c3, c => c.attachedRigidbody, c => c.shape, false, now);
 			var alive = new HashSet<Behaviour>(c2.Concat<Behaviour>(c3));
 			foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList()) Send(pair, "Enter");
 			foreach (var pair in contacts.Where(p => !now.Contains(p) && alive.Contains(p.Item1) && alive.Contains(p.Item2)).ToList()) Send(pair, "Exit");
@@ -214,21 +211,26 @@ namespace UnityEngine
 			Notify(pair.Item2, pair.Item1, phase);
 		}
 
+		/// <summary>Adds the pairs that overlap, where at least one side has a body and the two bodies differ.</summary>
+		static void Overlapping<T>(List<T> colliders, Func<T, Component> body, Func<T, Shape> shape, bool flat, HashSet<(Behaviour, Behaviour)> now) where T : Behaviour
+		{
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Component ra = body(colliders[i]), rb = body(colliders[j]);
+					if ((ra || rb) && ra != rb && shape(colliders[i]).Overlaps(shape(colliders[j]), flat)) now.Add((colliders[i], colliders[j]));
+				}
+		}
+
 		static void Notify(Behaviour self, Behaviour other, string phase)
 		{
 			if (self.destroyed || other.destroyed) return;
-			if (other is Collider2D o2)
-			{
-				bool trigger = o2.isTrigger || ((Collider2D)self).isTrigger;
-				self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase + "2D", trigger ? (object)o2
-					: new Collision2D { collider = o2, gameObject = o2.gameObject, transform = o2.transform, rigidbody = o2.attachedRigidbody });
-			}
-			else if (other is Collider o3)
-			{
-				bool trigger = o3.isTrigger || ((Collider)self).isTrigger;
-				self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase, trigger ? (object)o3
-					: new Collision { collider = o3, gameObject = o3.gameObject, transform = o3.transform, rigidbody = o3.attachedRigidbody });
-			}
+			bool flat = other is Collider2D;
+			bool trigger = flat ? ((Collider2D)other).isTrigger || ((Collider2D)self).isTrigger : ((Collider)other).isTrigger || ((Collider)self).isTrigger;
+			object info = trigger ? other : flat
+				? new Collision2D { collider = (Collider2D)other, gameObject = other.gameObject, transform = other.transform, rigidbody = ((Collider2D)other).attachedRigidbody }
+				: new Collision { collider = (Collider)other, gameObject = other.gameObject, transform = other.transform, rigidbody = ((Collider)other).attachedRigidbody };
+			self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase + (flat ? "2D" : ""), info);
 		}
 	}
 
@@ -236,15 +238,9 @@ namespace UnityEngine
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{
-			hit = new RaycastHit { distance = float.MaxValue };
-			foreach (Collider c in Physics2D.Active<Collider>(EngineHost.SceneObjects()))
-			{
-				float d = c.shape.Ray(ray.origin, ray.direction, false);
-				if (d >= 0 && d <= maxDistance && d < hit.distance) hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
-			}
-			if (hit.collider != null) return true;
-			hit = default;
-			return false;
+			var (c, d) = Physics2D.Nearest<Collider>(c => c.shape, ray.origin, ray.direction, false, maxDistance);
+			hit = c == null ? default : new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+			return c != null;
 		}
 	}
 
