@@ -53,15 +53,17 @@ public static class Program
 		EngineHost.Frame();
 	}
 
-	/// <summary>A button press: calls that public method of a component on the named active object.</summary>
+	/// <summary>A button press: calls that public instance method of a component on the named active object.</summary>
 	static void Call(string objectName, string method, string[] args)
 	{
 		GameObject go = GameObject.Find(objectName);
 		MethodInfo mi = null;
-		Component target = go?.GetComponents<Component>().FirstOrDefault(c => (mi = c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)) != null && mi.GetParameters().Length == args.Length);
+		Component target = go?.GetComponents<Component>().FirstOrDefault(c => (mi = c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance)) != null && mi.GetParameters().Length == args.Length);
 		if (target == null) { Console.WriteLine("no active object " + objectName + " with a public " + method + "(" + args.Length + " arguments)"); return; }
-		object[] values = mi.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-		try { mi.Invoke(mi.IsStatic ? null : target, values); }
+		object[] values;
+		try { values = mi.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray(); }
+		catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { Console.WriteLine("bad argument for " + method + ": " + string.Join(" ", args)); return; }
+		try { mi.Invoke(target, values); }
 		catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
 	}
 

@@ -18,6 +18,8 @@ public class AllMenuController_BikeMaster : MonoBehaviour
 
 	private void Start()
 	{
+		// A save point belongs to the level it was reached in.
+		GameController.savepoint = Vector3.one;
 		OpenPage(startwithPage);
 		startwithPage = 0;
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Level-tile slider: creates a LevelSObject tile per level in a row, and locks the tiles past the
-/// unlock count (the first world's, as the level selection page reads it).
+/// selected world's unlock count.
 /// </summary>
 public class LevelButtonsCreator_BM : MonoBehaviour
 {
@@ -39,9 +39,15 @@ public class LevelButtonsCreator_BM : MonoBehaviour
 		RefreshTiles();
 	}
 
+	// The row sits on the level page, which opens for the world just selected.
+	private void OnEnable()
+	{
+		RefreshTiles();
+	}
+
 	public void RefreshTiles()
 	{
-		int unlocked = PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1);
+		int unlocked = LevelSelection_BikeMaster.UnlockedInSelectedWorld();
 		for (int i = 0; i < tiles.Count; i++)
 		{
 			tiles[i].isLock = ((i >= unlocked) ? 1 : 0);

@@ -146,8 +146,9 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	public void AssignLocks()
 	{
 		totallevels = LevelsParent.transform.childCount;
-		// Lock state always reads the first world's unlock count, whatever world is selected.
-		unlokedlevelcount = PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1);
+		// Lock state reads the selected world's unlock count, as GameController.UnlockNextLevel
+		// writes it.
+		unlokedlevelcount = UnlockedInSelectedWorld();
 		Debug.Log(unlokedlevelcount + ".." + totallevels);
 		for (int i = 0; i < totallevels; i++)
 		{
@@ -160,7 +161,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 				}
 				if (LevelnumberObj.name == "Lock")
 				{
-					if (i < PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1))
+					if (i < unlokedlevelcount)
 					{
 						LevelnumberObj.GetComponent<Image>().enabled = false;
 					}
@@ -181,6 +182,11 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 		unlokedlevelcount = 0;
 	}
 
+	public static int UnlockedInSelectedWorld()
+	{
+		return PlayerPrefManager.getIntVal((SelectWorld_BM.selectedWorld == 2) ? PlayerPrefManager.levels_Wb_Unlocked : PlayerPrefManager.levels_Wa_Unlocked, 1);
+	}
+
 	public void ShowUpgrade()
 	{
 		Close();
@@ -192,7 +198,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	/// </summary>
 	public void OpenUpgrade(int index)
 	{
-		if (PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1) >= index)
+		if (UnlockedInSelectedWorld() >= index)
 		{
 			Close();
 			SelectedLevel = index;

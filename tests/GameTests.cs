@@ -59,7 +59,7 @@ public class GameTests
 	{
 		Start();
 		PlayerPrefManager.setIntVal(Wa, 3);
-		Levels(2);
+		Levels(1);
 		Assert.Equal("Level 4", G("LevelsParent").transform.GetChild(3).Find("Text").GetComponent<Text>().text);
 		Assert.False(Locked(2));
 		Assert.True(Locked(3));
@@ -109,7 +109,7 @@ public class GameTests
 	public void J3_FinishLevel()
 	{
 		Start();
-		Play(1);
+		Play(1, 2);
 		Do(Fwd + "5");
 		Until(() => GameController.isLevelCompleted);
 		Assert.Null(G("LevelCompletePage"));
@@ -117,9 +117,16 @@ public class GameTests
 		Assert.NotNull(G("LevelCompletePage"));
 		Assert.Equal(new[] { "1000", "500", "1000" }, new[] { "LevelScore", "Reward", "TotalScore" }.Select(Txt));
 		Assert.Equal(1000, Pref(PlayerPrefManager.totalScore));
-		Assert.Equal(2, Pref(Wa));
+		Assert.Equal((1, 2), (Pref(Wa), Pref(Wb)));
 		Assert.Equal(500, Coins);
 		Assert.All(new[] { "LevelCompleteEffect", "Firework1", "Firework2", "Firework3" }, n => Assert.NotNull(G(n)));
+		Do("call LevelCompletePage Next");
+		Do("wait 0.02");
+		Assert.NotNull(G("LevelSelection"));
+		Assert.True(!Locked(1) && Locked(2));
+		Assert.Equal(0, G("LevelTiles").transform.GetChild(1).GetComponent<LevelSObject>().isLock);
+		Do("call LevelSelection OpenUpgrade 2");
+		Assert.NotNull(G("Level_2"));
 	}
 
 	[Fact]
@@ -169,6 +176,10 @@ public class GameTests
 		Do("call ResumePage WatchVideoToContinue");
 		Do("wait 0.1");
 		Assert.Equal(new Vector3(15, 0, 0), RBike.obj.transform.position);
+		Do("load MENU_BIKEMASTER");
+		Play(1);
+		Do("wait 0.1");
+		Assert.Equal(Vector3.zero, RBike.obj.transform.position);
 	}
 
 	[Fact]
@@ -247,6 +258,8 @@ public class GameTests
 	{
 		Start();
 		Play(9);
+		Do("call LevelSelection unlockalllevels");
+		Do("call LevelSelection OpenUpgrade x");
 		Assert.Equal(1, Pref(Wa));
 		AdManager.instance.paidItems.Add(2);
 		Do("call LevelSelection OpenUpgrade 9");
@@ -348,17 +361,23 @@ public class GameTests
 		GameController.NotifyLevelComplete(Vector3.zero);
 		Assert.Equal("2000", gc.summaryTxts[1].text);
 		Assert.Equal(2000, Coins);
+		Do("wait 1.5");
+		Do("call LevelCompletePage Home");
+		Do("wait 0.02");
+		Assert.NotNull(G("HomePage"));
 	}
 
 	[Fact]
 	public void LocksAndScrollbar()
 	{
 		Start();
-		PlayerPrefManager.setIntVal(Wb, 9);
+		PlayerPrefManager.setIntVal(Wa, 9);
 		Levels(2);
 		Scrollbar bar = G("Scrollbar").GetComponent<Scrollbar>();
 		Assert.True(Locked(1) && bar.value == 0);
-		PlayerPrefManager.setIntVal(Wa, 5);
+		Do("call LevelSelection OpenUpgrade 2");
+		Assert.Equal("MENU_BIKEMASTER", Application.loadedLevelName);
+		PlayerPrefManager.setIntVal(Wb, 5);
 		LevelSelection_BikeMaster.mee.AssignLocks();
 		Assert.Equal(new[] { false, true }, new[] { Locked(4), Locked(5) });
 		Assert.Equal(0.2f, bar.value, 3);
