@@ -176,7 +176,7 @@ public static class GameScene
 		tf3.axisToMove = "y";
 		tf3.objectToMove = new[] { Go("Step1", l, 54, -5), Go("Step2", l, 55, -5) };
 		tf3.refObject = new[] { Go("StepTop1", l, 54, -1), Go("StepTop2", l, 55, -1) };
-		var bb = Add<BlastBoxes>("GlassBoxes", l, 56, 3);
+		var bb = Box2D("GlassBoxes", l, 56, 0.5f, 3, 2).AddComponent<BlastBoxes>();
 		Go("Glass1", bb.gameObject, 0).AddComponent<Rigidbody>().isKinematic = true;
 		Go("Glass2", bb.gameObject, 1).AddComponent<Rigidbody>().isKinematic = true;
 		Go("Frame", bb.gameObject, 2);

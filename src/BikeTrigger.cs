@@ -29,9 +29,8 @@ public class BikeTrigger : MonoBehaviour {
 			if(col.gameObject.name == "coll_front_wheel" ||
 			   col.gameObject.name == "coll_rear_wheel"){
 				
-				// The explosion goes to the static RBike.obj, not to the bike that owns the
-				// touching wheel.
-				RBike.obj.Exploid();
+				// The explosion goes to the bike that owns the touching wheel.
+				col.transform.parent.GetComponent<RBike>().Exploid();
 
 				GameObject tExplosion =  Instantiate(Resources.Load("FireExplosion")) as GameObject;
 				tExplosion.transform.position = this.transform.parent.position;
@@ -57,7 +56,7 @@ public class BikeTrigger : MonoBehaviour {
 			if(col.gameObject.name == "coll_front_wheel" ||
 			   col.gameObject.name == "coll_rear_wheel"){
 				
-				RBike.obj.Exploid();
+				col.transform.parent.GetComponent<RBike>().Exploid();
 
 				GameObject mfl = Instantiate(Resources.Load("FireExplosion")) as GameObject; 
 				mfl.transform.position = this.transform.parent.position;

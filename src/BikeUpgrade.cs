@@ -73,7 +73,7 @@ public class BikeUpgrade : MonoBehaviour
         while (AiCount < 2)
         {
             int random = UnityEngine.Random.Range(1, 15);
-            if (random != (current_bike - 1))
+            if (random != current_bike)
             {
                 AiCount++;
                 GameObject _Bike = Instantiate(Resources.Load("Bike_" + random)) as GameObject;

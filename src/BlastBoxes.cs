@@ -25,4 +25,10 @@ public class BlastBoxes : MonoBehaviour
     {
 
     }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.name == "BikeCollisionBody")
+            BlastBoxesEffect();
+    }
 }

@@ -208,8 +208,19 @@ public class GameTests
 		Assert.Equal(RBike.Difficulty.hard, a.difficulty);
 		Assert.Equal(new Vector3(15, 0, 0), a.SafePointPos_MultiPlayer);
 		Assert.Equal(Vector3.one, GameController.savepoint);
-		a.Exploid();
-		Assert.Equal(new Vector3(15, 2, 0), a.transform.position);
+		// A bomb under an AI rider respawns that rider at once; the player backing into the other
+		// bomb is respawned a second later, 2 above the start (1, 1, 1).
+		Object.Instantiate(G("Bomb")).transform.position = a.transform.position;
+		Do("wait 0.02");
+		Assert.InRange(a.transform.position.x, 15, 16);
+		Transform player = BikeUpgrade.Instance.Bike.transform;
+		Crash();
+		Do("wait 1");
+		Assert.Equal((3f, 1f), (player.position.y, player.position.z));
+		// The stand-in has no gravity or friction to land and stop it.
+		player.position = Vector3.zero;
+		player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		Assert.True(ai[1].transform.position.x > 15);
 		Do(Fwd + "5");
 		Until(() => G("MultiPlayerResult"));
 		Assert.Equal(3, BikeUpgrade.Instance.Bike.GetComponent<RBike>().MyRank);
@@ -237,7 +248,6 @@ public class GameTests
 		Assert.True(G("CircleTrack").transform.position.y < -1);
 		Assert.True(G("CubeBlock").transform.position.y < -1);
 		Assert.True(pendulumTrigger.canMovePend);
-		Do("call GlassBoxes BlastBoxesEffect");
 		Assert.True(!G("Glass1") && G("Frame") && G("GlassEffect"));
 		// A fallen rock that reaches the Reset trigger is put back where it started.
 		bool reset = false;
@@ -410,6 +420,21 @@ public class GameTests
 		e.difficulty = RBike.Difficulty.easy;
 		Do("wait 0.2");
 		Assert.Equal(1, Field<float>(e, "_vertical"), 3);
+	}
+
+	[Fact]
+	public void AiRidersNeverTakeThePlayersBike()
+	{
+		Start();
+		PlayerPrefManager.ADDCOINS(20000);
+		BikeUpgrade.current_bike = 2;
+		for (int seed = 0; seed < 20; seed++)
+		{
+			Random.InitState(seed);
+			Race(3);
+			Assert.DoesNotContain("Bike_2", BikeUpgrade.Instance.AiBikes.Select(b => b.name));
+			Do("load MENU_BIKEMASTER");
+		}
 	}
 
 	[Fact]
