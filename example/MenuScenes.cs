@@ -4,8 +4,9 @@ using static GameScene;
 
 /// <summary>
 /// What the MENU_BIKEMASTER scene file holds: the menu pages, level selection with its 20 level
-/// buttons and the level-tile slider. Buttons are public methods: AllMenuController OpenPage n,
-/// WorldSelection SelectWorld 1|2, LevelSelection OpenUpgrade n, MultiPlayerWorlds SelectWorld 3..5.
+/// buttons and the level-tile slider, the daily challenge. Buttons are public methods:
+/// AllMenuController OpenPage n, WorldSelection SelectWorld 1|2, LevelSelection OpenUpgrade n,
+/// MultiPlayerWorlds SelectWorld 3..5, DailyChallengePage PlayChallengeLevel n.
 /// </summary>
 public static class MenuScenes
 {
@@ -24,6 +25,7 @@ public static class MenuScenes
 			ld.screen.SetActive(false);
 			Add<Text>("Coins").gameObject.AddComponent<CoinsStatus>();
 			var home = Add<Menu_BikeMaster>("HomePage");
+			Add<DailyChallangePage_BM>("DailyChallengePage", home.gameObject);
 			var ls = Page<LevelSelection_BikeMaster>("LevelSelection");
 			GameObject p = ls.gameObject;
 			ls.menuScriptRef = home;
@@ -42,6 +44,7 @@ public static class MenuScenes
 				Add<Image>("Lock", b);
 			}
 			var lb = Add<LevelButtonsCreator_BM>("LevelTiles", p, 0, 20);
+			lb.gameObject.AddComponent<SliderControllerNew>();
 			lb.centre = Go("TileCentre", p, 0, 20).transform;
 			lb.tilePrefab = t;
 			lb._sprits = Art<Sprite>(20, "tile");

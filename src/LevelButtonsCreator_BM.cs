@@ -34,6 +34,7 @@ public class LevelButtonsCreator_BM : MonoBehaviour
 			tile.lvlNumber.text = string.Empty + (i + 1);
 			tile.objToCheck = centre;
 			tile.levelsBtnCreatorRef = this;
+			tile.sliderControlerRef = GetComponent<SliderControllerNew>();
 			tiles.Add(tile);
 		}
 		RefreshTiles();

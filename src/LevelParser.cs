@@ -476,7 +476,8 @@ public class LevelParser : MonoBehaviour {
 				}
 			}
 			timedis=(hou).ToString()+":"+(min).ToString()+":"+(Mathf.Floor(sec)).ToString();
-			displaytimer.text=timedis;
+			if(sec>0)
+				displaytimer.text=timedis;
 		}
 		if(sec<=0)
 		startime=false;

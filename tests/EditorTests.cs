@@ -173,12 +173,17 @@ public class EditorTests
 	});
 
 	[Fact]
-	public void J16_DailyCountdown()
+	public void J16_DailyChallenge()
 	{
 		Start();
-		LevelParser.dialychallenge = true;
+		Do("wait 0.1");
+		Assert.Equal("", Txt("CountDowntimer"));
+		Do("call DailyChallengePage PlayChallengeLevel 1");
 		Do("wait 1.5");
 		Assert.Equal("23:59:58", Txt("CountDowntimer"));
+		Assert.NotNull(G("Level_1"));
+		GameController.NotifyLevelComplete(Vector3.zero);
+		Assert.Equal(1, PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1));
 	}
 
 	[Fact]

@@ -295,7 +295,8 @@ public class GameTests
 		Assert.Equal(1, LevelSelection_BikeMaster.SelectedLevel);
 		Assert.Equal(new[] { 1, 1, 0.3f }, t.Take(3).Select(x => x.skin.color.a));
 		Assert.Equal("tile2", t[2].skin.sprite.name);
-		G("LevelTiles").transform.position -= new Vector3(10, 0, 0);
+		Do("touch 840 500 21 640 500");
+		Assert.Equal(-10, G("LevelTiles").transform.position.x, 3);
 		Do("wait 1");
 		Assert.Equal(3, LevelSelection_BikeMaster.SelectedLevel);
 	}

@@ -340,7 +340,8 @@ namespace UnityEngine
 			{
 				float t = frames > 1 ? i / (float)(frames - 1) : 0;
 				var p = new Vector2(x + ((toX ?? x) - x) * t, y + ((toY ?? y) - y) * t);
-				Input.touches = new[] { new Touch { position = p } };
+				Vector2 delta = i == 0 ? Vector2.zero : p - Input.touches[0].position;
+				Input.touches = new[] { new Touch { position = p, deltaPosition = delta, phase = i == 0 ? TouchPhase.Began : delta.x != 0 || delta.y != 0 ? TouchPhase.Moved : TouchPhase.Stationary } };
 				Input.mousePosition = p;
 				Frame();
 			}
@@ -424,13 +425,14 @@ namespace UnityEngine
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch { public Vector2 position; public int fingerId; public TouchPhase phase; }
+	public struct Touch { public Vector2 position, deltaPosition; public int fingerId; public TouchPhase phase; }
 
 	public static class Input
 	{
 		internal static bool mouseDown;
 		public static Touch[] touches { get; internal set; } = new Touch[0];
 		public static int touchCount => touches.Length;
+		public static Touch GetTouch(int index) => touches[index];
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 	}
