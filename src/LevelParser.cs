@@ -166,6 +166,7 @@ public class LevelParser : MonoBehaviour {
 			parseLevelXMAndLCreateObjs(levelXMLD);
 			Onelevel.Increment("played");
 			Onelevel.SaveAsync();
+			StartCoroutine(hitCountPlay(Onelevel.Get<string>("levelname")));
 			PlayerPrefs.SetString("iplayedtheselevels",PlayerPrefs.GetString("iplayedtheselevels")+"_"+Onelevel.Get<string>("levelname"));
 		}
 		else
@@ -192,6 +193,7 @@ public class LevelParser : MonoBehaviour {
 		levelread=true;
 		if(prevCreated.lvledit)
 		{print ("rrr");
+			prevCreated.overwriteLevelName=levelpath;
 			loading.LoadTheLevel("LevelEditor");
 		}else
 			loading.LoadTheLevel("LEVEL_USERS");

@@ -91,6 +91,20 @@ public class EditorTests
 		Assert.Equal("<levels skyno='1_1'><el name='Ground' xx='5' yy='-1' rotz='0' /></levels>", PlayerPrefs.GetString(code));
 		Assert.Equal(1, PlayerPrefs.GetInt(code + "lvldistance"));
 		Assert.Equal("false", PlayerPrefs.GetString(code + "ispublished"));
+		// Create new, save a second level, reopen the first by its code: it saves under its own.
+		Menu.Iscreatenew = true;
+		Do("load Menu");
+		Place("Ramp", 12, 0, 30);
+		Do("call LevelParser saveToServer true");
+		string second = PlayerPrefs.GetString(Codes.Split('_')[1]);
+		Do("call LevelParser getLevelDataAt " + code + " true");
+		Do("wait 0.02");
+		Assert.Equal("LevelEditor", Application.loadedLevelName);
+		Place("Ramp", 12, 0, 30);
+		Do("call LevelParser saveToServer true");
+		Assert.Equal(2, Codes.Split('_').Length);
+		Assert.Equal(second, PlayerPrefs.GetString(Codes.Split('_')[1]));
+		Assert.Contains("Ramp", PlayerPrefs.GetString(code));
 	}
 
 	[Fact]
@@ -109,8 +123,10 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void J13_PlayByCode()
+	public void J13_PlayByCode() => Serve("21", () =>
 	{
+		var log = new List<string>();
+		Application.logMessageReceived += (c, s, t) => log.Add(c);
 		Editor();
 		Track();
 		Do("call LevelParser saveToServer false");
@@ -124,7 +140,9 @@ public class EditorTests
 		AssertTrack();
 		Assert.Equal(code, PlayerPrefs.GetString("ulevelss"));
 		Assert.False(LevelParser.levelread);
-	}
+		Assert.Contains("play count incrementor" + code, log);
+		Until(() => log.Contains("added play count +++"));
+	});
 
 	[Fact]
 	public void J14_FinishCustomTrack()
