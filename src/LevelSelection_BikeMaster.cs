@@ -182,6 +182,9 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 		unlokedlevelcount = 0;
 	}
 
+	/// <summary>
+	/// The unlock count of the selected world: world 2 has its own key, any other reads world 1's.
+	/// </summary>
 	public static int UnlockedInSelectedWorld()
 	{
 		return PlayerPrefManager.getIntVal((SelectWorld_BM.selectedWorld == 2) ? PlayerPrefManager.levels_Wb_Unlocked : PlayerPrefManager.levels_Wa_Unlocked, 1);
