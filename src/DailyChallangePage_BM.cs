@@ -10,6 +10,10 @@ public class DailyChallangePage_BM : MonoBehaviour
 
 	public void PlayChallengeLevel(int index)
 	{
+		// A single-player level of world 1, whatever a race before it left set.
+		Menu_BikeMaster.Is_Ai = false;
+		Menu_BikeMaster.IsMultiPlayer = false;
+		SelectWorld_BM.selectedWorld = 1;
 		isDailyChalLevelPlaying = true;
 		LevelParser.dialychallenge = true;
 		LevelSelection_BikeMaster.SelectedLevel = index;

@@ -196,10 +196,16 @@ public class EditorTests
 		Start();
 		Do("wait 0.1");
 		Assert.Equal("", Txt("CountDowntimer"));
-		Do("call DailyChallengePage PlayChallengeLevel 1");
+		// After a world 3 race, the challenge still plays world 1's level alone.
+		PlayerPrefManager.ADDCOINS(500);
+		Do("call AllMenuController OpenPage 3");
+		Do("call MultiPlayerWorlds SelectWorld 3");
+		Do("load MENU_BIKEMASTER");
+		Do("call DailyChallengePage PlayChallengeLevel 2");
 		Do("wait 1.5");
 		Assert.Equal("23:59:58", Txt("CountDowntimer"));
-		Assert.NotNull(G("Level_1"));
+		Assert.NotNull(G("Level_2"));
+		Assert.Empty(BikeUpgrade.Instance.AiBikes);
 		GameController.NotifyLevelComplete(Vector3.zero);
 		Assert.Equal(1, PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1));
 	}
