@@ -141,7 +141,7 @@ public static class GameScene
 		rtt.tweentime = 1;
 		var rt = Box3D("TiltPlanks", l, 31, -0.4f).AddComponent<Rotatetrack>();
 		rt.parent = Go("Planks", l, 31, -1).transform;
-		Go("Plank1", rt.parent.gameObject, -0.5f);
+		Go("Plank1", rt.parent.gameObject, -0.5f).transform.eulerAngles = new Vector3(0, 0, 10);
 		Go("Plank2", rt.parent.gameObject, 0.5f);
 		rt.axisname = "z";
 		rt.rotationvalue = 20;

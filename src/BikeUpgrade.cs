@@ -96,9 +96,9 @@ public class BikeUpgrade : MonoBehaviour
                     }
                 }
                 RBike BR = _Bike.GetComponent<RBike>();
-                BR.SetHelmetTexture(helmets[random]);
-                BR.SetCharJacketTexture(jackets[random]);
-                BR.SetCharPantTexture(pants[random]);
+                BR.SetHelmetTexture(helmets[random % helmets.Length]);
+                BR.SetCharJacketTexture(jackets[random % jackets.Length]);
+                BR.SetCharPantTexture(pants[random % pants.Length]);
                 // Each rival overwrites RBike.obj here. Since ShowChar runs after ShowBike in
                 // Awake, the player's bike is the last one assigned.
                 RBike.obj = BR;                

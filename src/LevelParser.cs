@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Facebook;
 using Facebook.MiniJSON;
 using System.Collections;
+using System.Globalization;
 using UnityEngine.UI;
 
 using Parse;
@@ -84,6 +85,7 @@ public class LevelParser : MonoBehaviour {
 		{
 			print("no internet connection Error..");
 			loadingscreen.gameObject.SetActive(false);
+			return;
 
 		}
 		
@@ -139,9 +141,9 @@ public class LevelParser : MonoBehaviour {
 		// This continuation runs off the main thread, so it only sets a flag; Update then builds
 		// the level on the main thread.
 		query.FindAsync().ContinueWith(t=>{
-			IEnumerable<ParseObject> posts = t.Result;
-			// If several records share the name, the last one returned wins; if none match,
-			// Onelevel stays null and only the loading screen is hidden.
+			IEnumerable<ParseObject> posts = (t.IsFaulted || t.IsCanceled) ? new ParseObject[0] : t.Result;
+			// If several records share the name, the last one returned wins; if none match or the
+			// query fails, Onelevel stays null and only the loading screen is hidden.
 			foreach(ParseObject Doc in posts)
 			{
 				Onelevel=Doc;
@@ -217,10 +219,10 @@ public class LevelParser : MonoBehaviour {
 			
 			
 			GameObject obj;
-			obj=Instantiate(Resources.Load("OBJECTS/"+objname),new Vector3(float.Parse(XEng),float.Parse(YEng),0),Quaternion.identity) as GameObject;
+			obj=Instantiate(Resources.Load("OBJECTS/"+objname),new Vector3(float.Parse(XEng,CultureInfo.InvariantCulture),float.Parse(YEng,CultureInfo.InvariantCulture),0),Quaternion.identity) as GameObject;
 			
 			
-			obj.transform.eulerAngles=new Vector3(0,0,float.Parse(RotZEng));
+			obj.transform.eulerAngles=new Vector3(0,0,float.Parse(RotZEng,CultureInfo.InvariantCulture));
 			
 			obj.name=objname;
 			MainView.allobjs.Add(obj);
@@ -280,7 +282,7 @@ public class LevelParser : MonoBehaviour {
 		level.SaveAsync ().ContinueWith (t => {
 			
 			// Only Update reads these flags, on the main thread, to finish the upload.
-			if (t.IsCompleted) {
+			if (t.IsCompleted && !t.IsFaulted) {
 				Uploaddone=true;
 			}else if (t.IsFaulted) {
 				UploadError=true;
@@ -429,7 +431,7 @@ public class LevelParser : MonoBehaviour {
 			
 			// Destroyed objects are skipped, so stale list entries do not break saving.
 			if(child)
-				str=str+"<el name='"+child.name+"' xx='"+child.transform.position.x+"' yy='"+child.transform.position.y+"' rotz='"+child.transform.eulerAngles.z+"' />";
+				str=str+"<el name='"+child.name+"' xx='"+child.transform.position.x.ToString(CultureInfo.InvariantCulture)+"' yy='"+child.transform.position.y.ToString(CultureInfo.InvariantCulture)+"' rotz='"+child.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)+"' />";
 			
 		}
 		str=str+"</levels>";

@@ -142,13 +142,12 @@ public class Levelcomplete : MonoBehaviour
 		{
 			Finalseconds = Mathf.Abs((float)(Leveltarget.roundedRestSeconds % 60));
 		}
-		// Bonus is 3000 when both the minutes and the seconds part of the time fall under the
-		// limit for the track length, otherwise 1000. For length 1 that needs under 1 minute and
-		// under 40 seconds, so 0:35 earns 3000.
+		// Bonus is 3000 when the time is under the limit for the track length (0:40, 1:50, 3:54),
+		// otherwise 1000, so 0:35 earns 3000 on length 1.
 		switch (Menu.lvldistance)
 		{
 		case 1:
-			if (Math.Abs(Leveltarget.roundedRestSeconds / 60) < 1 && Math.Abs(Leveltarget.roundedRestSeconds % 60) < 40)
+			if (Math.Abs(Leveltarget.roundedRestSeconds) < 40)
 			{
 				GameObject.Find("Timebonus").GetComponent<GUIText>().text = "3000";
 				timebonus = 3000f;
@@ -160,7 +159,7 @@ public class Levelcomplete : MonoBehaviour
 			}
 			break;
 		case 2:
-			if (Math.Abs(Leveltarget.roundedRestSeconds / 60) < 2 && Math.Abs(Leveltarget.roundedRestSeconds % 60) < 50)
+			if (Math.Abs(Leveltarget.roundedRestSeconds) < 110)
 			{
 				GameObject.Find("Timebonus").GetComponent<GUIText>().text = "3000";
 				timebonus = 3000f;
@@ -172,7 +171,7 @@ public class Levelcomplete : MonoBehaviour
 			}
 			break;
 		case 3:
-			if (Math.Abs(Leveltarget.roundedRestSeconds / 60) < 4 && Math.Abs(Leveltarget.roundedRestSeconds % 60) < 54)
+			if (Math.Abs(Leveltarget.roundedRestSeconds) < 234)
 			{
 				GameObject.Find("Timebonus").GetComponent<GUIText>().text = "3000";
 				timebonus = 3000f;
@@ -189,8 +188,7 @@ public class Levelcomplete : MonoBehaviour
 		GameObject.Find("Totallevelscore").GetComponent<GUIText>().text = (1000 + Motorcycle_Controller.score * 10 + int.Parse(GameObject.Find("Timebonus").GetComponent<GUIText>().text)).ToString();
 		// Half the total is added to saved cash, using integer division; 4500 adds 2250.
 		cashtoassign = PlayerPrefs.GetInt(gameEnum.Earnedcash) + int.Parse(GameObject.Find("Totallevelscore").GetComponent<GUIText>().text) / 2;
-		// Converts through text; this holds only while the float has no fractional part.
-		PlayerPrefs.SetInt(gameEnum.Earnedcash, int.Parse(cashtoassign.ToString()));
+		PlayerPrefs.SetInt(gameEnum.Earnedcash, (int)cashtoassign);
 		GameObject.Find("Cash").GetComponent<GUIText>().text = PlayerPrefs.GetInt(gameEnum.Earnedcash).ToString();
 		print("scr" + Screen.height / 5);
 		triggercheck.savepos = Vector3.zero;

@@ -30,8 +30,9 @@ public class Levelfail : MonoBehaviour
 		Bg.SetActive(value: false);
 		Invoke("adddelay", 1f);
 		Invoke("Enablebg", 0.5f);
-		// Adds another AudioSource on each enable, while GetComponent returns the first one found.
-		base.gameObject.AddComponent<AudioSource>();
+		// Adds an AudioSource on the first enable only; later enables play the same one.
+		if (!GetComponent<AudioSource>())
+			base.gameObject.AddComponent<AudioSource>();
 		GetComponent<AudioSource>().Play();
 		pauseBtn.SetActive(value: false);
 		// Input is ignored for 1 second so a tap held over from the crash does not hit a button.

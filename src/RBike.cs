@@ -329,7 +329,7 @@ public class RBike : MonoBehaviour
         IsFinish = true;
         // Once IsFinish is set, FixedUpdate ignores this bike entirely, so the frozen pose set
         // here stays put.
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
 
         body.freezeRotation = true;
         body.constraints = RigidbodyConstraints2D.FreezeAll;
@@ -404,7 +404,7 @@ public class RBike : MonoBehaviour
             {
                 aiStruckedCount += Time.fixedDeltaTime;
                 // If the bike sits with forward speed at or under 1 for 2 s while grounded, the
-                // throttle drops by 0.1 each step. This can reach -1 and reverse the bike until
+                // throttle drops by 0.1 each step, not raised by the difficulty below, until
                 // UnFreezAi clears the state after 0.15 s.
                 if (aiStruckedCount >= 2f)
                 {
@@ -421,7 +421,7 @@ public class RBike : MonoBehaviour
 
             // The throttle cap rises with difficulty: easy 1, medium 1.25, hard 1.5, extra hard
             // 1.7. Values above 1 push past the player's own limit of 1.
-            if (difficulty == Difficulty.easy)
+            if (aiStruckedCount < 2f && difficulty == Difficulty.easy)
             {
                 _vertical += 0.1f;
                 if (_vertical > 1f)
@@ -430,7 +430,7 @@ public class RBike : MonoBehaviour
                 }
             }
 
-            else if (difficulty == Difficulty.medium)
+            else if (aiStruckedCount < 2f && difficulty == Difficulty.medium)
             {
                 _vertical += 0.125f;
                 if (_vertical > 1.25f)
@@ -438,7 +438,7 @@ public class RBike : MonoBehaviour
                     _vertical = 1.25f;
                 }
             }
-            else if (difficulty == Difficulty.hard)
+            else if (aiStruckedCount < 2f && difficulty == Difficulty.hard)
             {
                 _vertical += 0.25f;
                 if (_vertical > 1.5f)
@@ -447,7 +447,7 @@ public class RBike : MonoBehaviour
                 }
             }
 
-            else if (difficulty == Difficulty.extrahard)
+            else if (aiStruckedCount < 2f && difficulty == Difficulty.extrahard)
             {
                 _vertical += 0.35f;
                 if (_vertical > 1.7f)
@@ -802,6 +802,7 @@ public class RBike : MonoBehaviour
     /// </summary>
     IEnumerator AddBForce()
     {
+        Isbooster = true;
         for (int i = 0; i < 200; i++)
         {
             if (rayHit_back.collider != null)
@@ -816,9 +817,8 @@ public class RBike : MonoBehaviour
 
     public IEnumerator Addangularforce()
     {
-        // This sets timeScale to 0 before waiting on scaled WaitForSeconds. The loop then stalls
-        // after its first iteration until something else restores timeScale.
-        Time.timeScale = 0;
+        // Game time runs at its normal rate, so the scaled waits between pushes end.
+        Time.timeScale = 1;
         for (int i = 0; i < 100; i++)
         {
             if (rayHit_back.collider != null)

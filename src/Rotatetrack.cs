@@ -1,18 +1,19 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Rotatetrack : MonoBehaviour {
 
 	public Transform parent;
 	public string axisname;
 	public float rotationvalue,tweentime;
-	Quaternion startrot;
+	List<Quaternion> startrot = new List<Quaternion>();
 
 	void Start () {
 
-		// Only the last child's rotation is kept, so every child resets to that one value.
+		// Each child's rotation is kept, in child order, for its own reset.
 		foreach (Transform child in parent) {	
-			startrot = child.rotation;
+			startrot.Add(child.rotation);
 		}
 	
 	}
@@ -34,10 +35,11 @@ public class Rotatetrack : MonoBehaviour {
 
 	IEnumerator waitforreset(){
 		yield return new WaitForSeconds(10f);
+		int i = 0;
 		foreach (Transform child in parent) {	
 
 		// Snaps back instantly ten seconds after each rear wheel exit.
-		child.rotation = startrot;
+		child.rotation = startrot[i++];
 		}
 	}
 }

@@ -27,7 +27,10 @@ public class fallingObjectTrigger : MonoBehaviour {
 
 	void fun(){
 		foreach (Transform child in objtoFall.transform) {
-			// Each child gets its own Rigidbody and its own random downward force.
+			// Each child gets its own Rigidbody and its own random downward force, once: the
+			// second wheel's pass finds it falling already.
+			if (child.GetComponent<Rigidbody>())
+				continue;
 			child.gameObject.AddComponent<Rigidbody>();
 			randomForce = Random.Range(-200,-600);
 			child.GetComponent<Rigidbody>().AddRelativeTorque (0f, 10f, 0f);

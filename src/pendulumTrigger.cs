@@ -3,12 +3,13 @@ using UnityEngine;
 public class pendulumTrigger : MonoBehaviour {
 
 	/// <summary>
-	/// A static field is shared by every pendulum and is never cleared here, so it keeps its value
-	/// across scene reloads.
+	/// A static field is shared by every pendulum; it is cleared when the scene starts, so a reload
+	/// waits for the player again.
 	/// </summary>
 	public static  bool canMovePend = false;
 
 	void Start(){
+		canMovePend = false;
 	}
 
 	

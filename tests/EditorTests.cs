@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -133,6 +134,12 @@ public class EditorTests
 		Until(() => Txt("lvlcode") != "");
 		string code = Txt("lvlcode");
 		Do("load Menu");
+		// Offline, the call reads nothing and keeps the loaded objects.
+		EngineHost.reachability = NetworkReachability.NotReachable;
+		Do("call LevelParser getLevelDataAt " + code + " false");
+		Assert.Equal(2, MainView.allobjs.Count);
+		Assert.Null(G("ParserLoading"));
+		EngineHost.reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Menu.skyboxnumber = Menu.lvldistance = 1;
 		Do("call LevelParser getLevelDataAt " + code + " false");
 		Until(() => Application.loadedLevelName == "LEVEL_USERS");
@@ -224,7 +231,12 @@ public class EditorTests
 	{
 		Editor();
 		Track();
-		Do("call LevelParser saveToServer true");
+		// Saved where the decimal separator is a comma, read back under another culture.
+		MainView.allobjs[0].transform.position = new Vector3(5.5f, -1, 0);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Do("call LevelParser saveToServer true"); }
+		finally { CultureInfo.CurrentCulture = culture; }
 		MainView.allobjs.Clear();
 		Menu.skyboxnumber = Menu.lvldistance = 1;
 		prevCreated.lvledit = false;
@@ -232,6 +244,7 @@ public class EditorTests
 		Do("wait 0.02");
 		Assert.Equal("LEVEL_USERS", Application.loadedLevelName);
 		AssertTrack();
+		Assert.Equal(5.5f, MainView.allobjs[0].transform.position.x);
 		Do("load LEVEL_USERS");
 		Assert.Empty(MainView.allobjs.FindAll(o => o));
 	}
@@ -257,7 +270,7 @@ public class EditorTests
 	public void TimeBonusPerTrackLengthAndCash()
 	{
 		Start();
-		var cases = new[] { (35, 1, 3000), (40, 1, 1000), (65, 1, 1000), (109, 2, 3000), (110, 2, 1000), (55, 2, 1000), (233, 3, 3000), (240, 3, 1000) };
+		var cases = new[] { (35, 1, 3000), (40, 1, 1000), (65, 1, 1000), (109, 2, 3000), (110, 2, 1000), (55, 2, 3000), (233, 3, 3000), (240, 3, 1000) };
 		int cash = 0;
 		foreach (var (s, d, bonus) in cases)
 		{

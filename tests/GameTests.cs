@@ -261,6 +261,12 @@ public class GameTests
 		Assert.Equal(90, G("Windmill").transform.eulerAngles.z, 1);
 		Assert.Equal(new[] { -1, -1.5f, -1, -1 }, new[] { "Bridge", "Bridge2", "Step1", "Step2" }.Select(n => (float)System.Math.Round(G(n).transform.position.y, 1)));
 		Assert.Equal(0, G("TiltTrack").transform.eulerAngles.z, 1);
+		Assert.Equal(10, G("Plank1").transform.eulerAngles.z, 1);
+		// A new start of the level waits for the pendulum's trigger again.
+		Do("load MENU_BIKEMASTER");
+		Play(1);
+		Do("wait 0.1");
+		Assert.False(pendulumTrigger.canMovePend);
 	}
 
 	[Fact]
@@ -421,6 +427,16 @@ public class GameTests
 		e.difficulty = RBike.Difficulty.easy;
 		Do("wait 0.2");
 		Assert.Equal(1, Field<float>(e, "_vertical"), 3);
+		// Held still on the ground for 2 s, an AI rider backs off its throttle.
+		Rigidbody2D body = e.GetComponent<Rigidbody2D>();
+		(body.isKinematic, body.velocity) = (true, Vector2.zero);
+		float least = 1;
+		for (int i = 0; i < 120; i++)
+		{
+			Do("wait 0.02");
+			least = System.Math.Min(least, Field<float>(e, "_vertical"));
+		}
+		Assert.True(least < 0.5f);
 	}
 
 	[Fact]
@@ -450,7 +466,8 @@ public class GameTests
 		Until(() => G("MultiPlayerResult"));
 		Assert.Equal(1, BikeUpgrade.Instance.Bike.GetComponent<RBike>().MyRank);
 		Assert.Equal(ConnectingPlayers.Player_Name.ToUpper(), Txt("WinnerName"));
-		Assert.Equal(500, Coins);
+		// The prize is credited at once, so Home or Rematch during the count keeps it.
+		Assert.Equal(2000, Coins);
 		Do("wait 2.1");
 		Assert.Equal(2000, Coins);
 		Assert.Equal("1500", Txt("Prize"));

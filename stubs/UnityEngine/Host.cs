@@ -31,6 +31,8 @@ namespace UnityEngine
 		public static readonly List<string> openedURLs = new List<string>();
 		/// <summary>When set, each frame lasts its 0.02 s of real time, as in the engine (the example sets it; tests run frames at once).</summary>
 		public static bool realTime;
+		/// <summary>The device's network, as Application.internetReachability reports it.</summary>
+		public static NetworkReachability reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
 		class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
@@ -51,7 +53,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); scenes.Clear(); sceneOrder.Clear(); resources.Clear(); pendingWake.Clear();
 			destroyQueue.Clear(); invokes.Clear(); routines.Clear(); openedURLs.Clear();
-			pendingLoad = null; building = 0; inFrame = false; fixedTime = 0;
+			pendingLoad = null; building = 0; inFrame = false; fixedTime = 0; reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
 			PlayerPrefs.DeleteAll();
 			Input.touches = new Touch[0]; Input.mouseDown = false;
@@ -376,7 +378,7 @@ namespace UnityEngine
 		internal static void Logged(string message, LogType type) => logMessageReceived?.Invoke(message, "", type);
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel => EngineHost.SceneIndex(loadedLevelName);
-		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static NetworkReachability internetReachability => EngineHost.reachability;
 		public static void LoadLevel(string name) => EngineHost.pendingLoad = name;
 		public static void LoadLevel(int index) => EngineHost.pendingLoad = EngineHost.SceneName(index);
 		public static void OpenURL(string url) { EngineHost.openedURLs.Add(url); Debug.Log("OpenURL " + url); }
