@@ -12,7 +12,7 @@ public class CharController : MonoBehaviour
 
 	private void Awake()
 	{
-		if (!(bool)obj)
+		if (!obj)
 		{
 			obj = this;
 		}

@@ -29,7 +29,7 @@ public class LevelButtonsCreator_BM : MonoBehaviour
 		for (int i = 0; i < CreateLevelButtons_BM.totalLevelsInGame; i++)
 		{
 			LevelSObject tile = Instantiate(tilePrefab);
-			tile.transform.parent = base.transform;
+			tile.transform.parent = transform;
 			tile.transform.localPosition = new Vector3(i * gap, 0f, 0f);
 			tile.lvlNumber.text = string.Empty + (i + 1);
 			tile.objToCheck = centre;

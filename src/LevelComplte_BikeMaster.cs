@@ -8,7 +8,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 {
 	public void Open()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 
 	public void Home()

@@ -59,7 +59,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
 	public void Open()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		Loading.SetActive(false);
 		upgradeScriptRef.Close();
 		Menu_BikeMaster.Is_Ai = false;
@@ -79,7 +79,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 			objectsType1[2].SetActive(false);
 		}
 		AssignLocks();
-		if ((bool)AdManager.instance)
+		if (AdManager.instance)
 		{
 			AdManager.instance.RunActions(AdManager.PageType.LvlSelection, SelectedLevel, 0);
 		}
@@ -93,7 +93,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
 	public void Close()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void OpenWorldSelection()
@@ -120,15 +120,15 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	{
 		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 20);
 		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 20);
-		if ((bool)mee)
+		if (mee)
 		{
 			mee.objectsType1[2].gameObject.SetActive(false);
 		}
-		if ((bool)LevelButtonsCreator_BM.mee)
+		if (LevelButtonsCreator_BM.mee)
 		{
 			LevelButtonsCreator_BM.mee.RefreshTiles();
 		}
-		if ((bool)mee)
+		if (mee)
 		{
 			mee.AssignLocks();
 		}
@@ -177,7 +177,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 		// 20 = 0.2. At a count of 1 the scrollbar is left where it was.
 		if (unlokedlevelcount != 1)
 		{
-			scrollbar.value = (float)(unlokedlevelcount - 1) / (float)totallevels;
+			scrollbar.value = (float)(unlokedlevelcount - 1) / totallevels;
 		}
 		unlokedlevelcount = 0;
 	}
@@ -213,7 +213,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 				Loading.SetActive(true);
 			}
 		}
-		else if ((bool)AdManager.instance)
+		else if (AdManager.instance)
 		{
 			AdManager.instance.BuyItem(2, true, null);
 		}

@@ -75,7 +75,7 @@ public class Levelcomplete : MonoBehaviour
 		Confirmationpopup = GameObject.Find("conformationPage");
 		succespopup = GameObject.Find("spublish");
 		Confirmpopup = GameObject.Find("Confirmpopup");
-		foreach (Transform child in base.transform)
+		foreach (Transform child in transform)
 		{
 			child.GetComponent<GUITexture>().enabled = true;
 		}
@@ -84,7 +84,7 @@ public class Levelcomplete : MonoBehaviour
 		if (i == 0)
 		{
 			i++;
-			foreach (Transform button in base.transform)
+			foreach (Transform button in transform)
 			{
 				Guitexscale.buttoncalculations(button.GetComponent<GUITexture>().pixelInset.width, button.GetComponent<GUITexture>().pixelInset.height, 1280f, 720f);
 				button.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
@@ -101,8 +101,8 @@ public class Levelcomplete : MonoBehaviour
 				confirmationItem.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
 			}
 			// Splits the remaining seconds into minutes and seconds; 125 gives 2 and 5.
-			Minutes = Mathf.Abs((float)(Leveltarget.roundedRestSeconds / 60));
-			Seconds = Mathf.Abs((float)(Leveltarget.roundedRestSeconds % 60));
+			Minutes = Mathf.Abs(Leveltarget.roundedRestSeconds / 60);
+			Seconds = Mathf.Abs(Leveltarget.roundedRestSeconds % 60);
 			Finalminutes = Minutes;
 			Finalseconds = Seconds;
 		}
@@ -126,21 +126,21 @@ public class Levelcomplete : MonoBehaviour
 		GameObject.Find("Cash").GetComponent<GUIText>().fontSize = Screen.width / 35;
 		// Each part keeps the smaller of the stored and current value, on its own, so minutes and
 		// seconds may come from different runs.
-		if (Finalminutes < Mathf.Abs((float)(Leveltarget.roundedRestSeconds / 60)))
+		if (Finalminutes < Mathf.Abs(Leveltarget.roundedRestSeconds / 60))
 		{
 			Finalminutes = Finalminutes;
 		}
 		else
 		{
-			Finalminutes = Mathf.Abs((float)(Leveltarget.roundedRestSeconds / 60));
+			Finalminutes = Mathf.Abs(Leveltarget.roundedRestSeconds / 60);
 		}
-		if (Finalseconds < Mathf.Abs((float)(Leveltarget.roundedRestSeconds % 60)))
+		if (Finalseconds < Mathf.Abs(Leveltarget.roundedRestSeconds % 60))
 		{
 			Finalseconds = Finalseconds;
 		}
 		else
 		{
-			Finalseconds = Mathf.Abs((float)(Leveltarget.roundedRestSeconds % 60));
+			Finalseconds = Mathf.Abs(Leveltarget.roundedRestSeconds % 60);
 		}
 		// Bonus is 3000 when the time is under the limit for the track length (0:40, 1:50, 3:54),
 		// otherwise 1000, so 0:35 earns 3000 on length 1.
@@ -317,13 +317,13 @@ public class Levelcomplete : MonoBehaviour
 		GameObject.Find("Levelcompletesetup").transform.position = new Vector3(-1000f, 0f, 0f);
 		GameObject.Find("Levelcompleteobj").transform.position = new Vector3(-1.5f, 0f, 0f);
 		GameObject.Find("Completecamera").GetComponent<Loopmove>().enabled = false;
-		UnityEngine.Object.Destroy(GameObject.Find("Levelcompleteobj").GetComponent<Levelcomplete>());
+		Destroy(GameObject.Find("Levelcompleteobj").GetComponent<Levelcomplete>());
 		GameObject.Find("Camera").GetComponent<MainView>().EditMode();
 		foreach (Transform control in GameObject.Find("Playarecontrols").transform)
 		{
 			control.GetComponent<GUITexture>().enabled = true;
 		}
-		foreach (Transform child in base.transform)
+		foreach (Transform child in transform)
 		{
 			child.GetComponent<GUITexture>().enabled = false;
 		}
@@ -339,7 +339,7 @@ public class Levelcomplete : MonoBehaviour
 		GameObject.Find("Levelcompletesetup").transform.position = new Vector3(-1000f, 0f, 0f);
 		GameObject.Find("Levelcompleteobj").transform.position = new Vector3(-1.5f, 0f, 0f);
 		GameObject.Find("Completecamera").GetComponent<Loopmove>().enabled = false;
-		UnityEngine.Object.Destroy(GameObject.Find("Levelcompleteobj").GetComponent<Levelcomplete>());
+		Destroy(GameObject.Find("Levelcompleteobj").GetComponent<Levelcomplete>());
 		foreach (Transform control in GameObject.Find("Playarecontrols").transform)
 		{
 			control.GetComponent<GUITexture>().enabled = true;

@@ -17,12 +17,12 @@ public class Leveleditorsound : MonoBehaviour
 	/// </summary>
 	private void Checksound(int Number)
 	{
-		base.GetComponent<AudioSource>().clip = Sounds[Number];
-		if (!base.GetComponent<AudioSource>().isPlaying)
+		GetComponent<AudioSource>().clip = Sounds[Number];
+		if (!GetComponent<AudioSource>().isPlaying)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(Sounds[Number]);
+			GetComponent<AudioSource>().PlayOneShot(Sounds[Number]);
 		}
-		base.GetComponent<AudioSource>().loop = false;
+		GetComponent<AudioSource>().loop = false;
 		Invoke("Stopsound", 0.5f);
 	}
 
@@ -31,16 +31,16 @@ public class Leveleditorsound : MonoBehaviour
 	/// </summary>
 	private void Checksoundloop(int Number)
 	{
-		base.GetComponent<AudioSource>().clip = Sounds[Number];
-		if (!base.GetComponent<AudioSource>().isPlaying)
+		GetComponent<AudioSource>().clip = Sounds[Number];
+		if (!GetComponent<AudioSource>().isPlaying)
 		{
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		base.GetComponent<AudioSource>().loop = true;
+		GetComponent<AudioSource>().loop = true;
 	}
 
 	private void Stopsound()
 	{
-		base.GetComponent<AudioSource>().Stop();
+		GetComponent<AudioSource>().Stop();
 	}
 }

@@ -23,18 +23,18 @@ public class Levelfail : MonoBehaviour
 
 	public bool retryReady;
 
-	private RaycastHit hit = default(RaycastHit);
+	private RaycastHit hit;
 
 	private void OnEnable()
 	{
-		Bg.SetActive(value: false);
+		Bg.SetActive(false);
 		Invoke("adddelay", 1f);
 		Invoke("Enablebg", 0.5f);
 		// Adds an AudioSource on the first enable only; later enables play the same one.
 		if (!GetComponent<AudioSource>())
-			base.gameObject.AddComponent<AudioSource>();
+			gameObject.AddComponent<AudioSource>();
 		GetComponent<AudioSource>().Play();
-		pauseBtn.SetActive(value: false);
+		pauseBtn.SetActive(false);
 		// Input is ignored for 1 second so a tap held over from the crash does not hit a button.
 		retryReady = false;
 		Invoke("MakeretryReadyTrue", 1f);
@@ -51,7 +51,7 @@ public class Levelfail : MonoBehaviour
 
 	private void Enablebg()
 	{
-		Bg.SetActive(value: true);
+		Bg.SetActive(true);
 	}
 
 	private void Update()

@@ -26,35 +26,35 @@ public class LevelsManager : MonoBehaviour
 		case 1:
 			print("GOT NO:" + levelToLoad);
 			print("SC:a " + levels[levelToLoad]);
-			gob = UnityEngine.Object.Instantiate(levels[levelToLoad]);
+			gob = Instantiate(levels[levelToLoad]);
 			RenderSettings.skybox = WorldSky[0];
 			RenderSettings.fog = false;
 			RenderSettings.ambientSkyColor = new Vector4(0.735f, 0.664f, 0.535f, 1f);
 			break;
 		case 2:
 			// World 2 leaves fog and ambient colour as they already were.
-			gob = UnityEngine.Object.Instantiate(levels[levelToLoad]);
+			gob = Instantiate(levels[levelToLoad]);
 			RenderSettings.skybox = WorldSky[0];
 			break;
 		case 3:
 			// The upper bound is exclusive for ints, so this is always 0; worlds 4 and 5 pick from
 			// the first 2 and 3 prefabs.
 			levelToLoad = Random.Range(0, 1);
-			gob = UnityEngine.Object.Instantiate(levels[levelToLoad]);
+			gob = Instantiate(levels[levelToLoad]);
 			RenderSettings.skybox = WorldSky[0];
 			RenderSettings.fog = false;
 			RenderSettings.ambientSkyColor = new Vector4(0.735f, 0.664f, 0.535f, 1f);
 			break;
 		case 4:
 			levelToLoad = Random.Range(0, 2);
-			gob = UnityEngine.Object.Instantiate(levels[levelToLoad]);
+			gob = Instantiate(levels[levelToLoad]);
 			RenderSettings.skybox = WorldSky[0];
 			RenderSettings.fog = false;
 			RenderSettings.ambientSkyColor = new Vector4(0.735f, 0.664f, 0.535f, 1f);
 			break;
 		case 5:
 			levelToLoad = Random.Range(0, 3);
-			gob = UnityEngine.Object.Instantiate(levels[levelToLoad]);
+			gob = Instantiate(levels[levelToLoad]);
 			RenderSettings.skybox = WorldSky[0];
 			RenderSettings.fog = false;
 			RenderSettings.ambientSkyColor = new Vector4(0.735f, 0.664f, 0.535f, 1f);
@@ -68,7 +68,6 @@ public class LevelsManager : MonoBehaviour
 
 	public static string GetThemeFrmLvl(int lvl)
 	{
-		string empty = string.Empty;
-		return empty;
+		return string.Empty;
 	}
 }

@@ -18,12 +18,12 @@ public class Menu_BikeMaster : MonoBehaviour
 
 	private void Show()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 
 	public void Close()
 	{
 		CancelInvoke("Show");
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

@@ -12,7 +12,7 @@ public class SelectWorld_BM : MonoBehaviour
 	public void SelectWorld(int world)
 	{
 		selectedWorld = world;
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		levelSelectionRef.Open();
 	}
 }

@@ -22,7 +22,7 @@ public class SmoothFollowCs : MonoBehaviour
 	private void LateUpdate()
 	{
 		Transform target = (Menu_BikeMaster.goingtoFail ? playerhead : player);
-		if (!(bool)target)
+		if (!target)
 		{
 			return;
 		}

@@ -21,7 +21,7 @@ public class loading : MonoBehaviour
 
 	public static void LoadTheLevel(string levelName)
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
 			Instance.HandleActive(true);
 		}
