@@ -58,8 +58,8 @@ public class BikeTrigger : MonoBehaviour {
 				
 				col.transform.parent.GetComponent<RBike>().Exploid();
 
-				GameObject mfl = Instantiate(Resources.Load("FireExplosion")) as GameObject; 
-				mfl.transform.position = this.transform.parent.position;
+				GameObject tExplosion = Instantiate(Resources.Load("FireExplosion")) as GameObject; 
+				tExplosion.transform.position = this.transform.parent.position;
 				
 				Destroy(this.transform.parent.gameObject);
 

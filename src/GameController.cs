@@ -124,7 +124,7 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Only the first three entries are read: x offsets of 3, 1.5 and 0 for the end effects.
     /// </summary>
-    float[] zpos = { 3, 1.5f, 0, 3, 1.5f, 0 };
+    float[] xOffsets = { 3, 1.5f, 0, 3, 1.5f, 0 };
     void levelFailed()
     {
         Debug.Log("-- level failed "+LevelSelection_BikeMaster.SelectedLevel);
@@ -314,12 +314,12 @@ public class GameController : MonoBehaviour
     IEnumerator showLevelCompAnim()
     {
         GameObject eff = Instantiate(GameEffectsControler.instance.particleSystems[0]) as GameObject;
-        eff.transform.position = lcEffectsPos - new Vector3(zpos[0], -3f, 0);
+        eff.transform.position = lcEffectsPos - new Vector3(xOffsets[0], -3f, 0);
         // Needs at least three EndParticleEffects; they spawn half a second apart.
         for (int i = 0; i < 3; i++)
         {
             eff = Instantiate(GameEffectsControler.instance.EndParticleEffects[i]) as GameObject;
-            eff.transform.position = lcEffectsPos - new Vector3(zpos[i], 0, 0);
+            eff.transform.position = lcEffectsPos - new Vector3(xOffsets[i], 0, 0);
             yield return new WaitForSeconds(0.5f);
         }
     }

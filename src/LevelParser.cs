@@ -562,15 +562,13 @@ public class LevelParser : MonoBehaviour {
 	
 	public static void shareMyLevelCode(string levelcodee)
 	{
-		Dictionary<string, object> shareParams ;
 		Dictionary<string, object> dict = new Dictionary<string, object>();
 		dict.Add("link", "http://gamepublisher.example/apps/moregames/share.php?game_id="+"com.examplestudio.stuntman3d");
 		dict.Add("name", "My Level code: "+levelcodee);
 		dict.Add("picture","http://gamepublisher.example/apps/moregames/images/2697stuntman3d.jpg");
 		dict.Add("caption", "Stunt Man 3D -New Bike Racing Game");
 		dict.Add("description","Can you Play my created level in stuntman 3D -New Bike Racing Game");
-		shareParams = dict;
-		FB.Feed(shareParams);
+		FB.Feed(dict);
 	}
 	IEnumerator getCurrentVerion()
 	{

@@ -466,8 +466,7 @@ public class RBike : MonoBehaviour
                 if (angvel >= 0)
                 {
                     ApplyTorqueBike(speed);
-                    Vector2 vel = body.velocity;
-                    if (vel.x <= 1)
+                    if (body.velocity.x <= 1)
                     {
                         isAiStrucked = true;
                     }
@@ -666,9 +665,8 @@ public class RBike : MonoBehaviour
             if (_vertical > 0 && _horizontal == 0)
             {
                 CharController.obj.RidePose();
-                aa = 200;
                 // Pushes the hips back and up during plain throttle so the rider appears to brace.
-                Hipp.GetComponent<Rigidbody>().AddForce(-1 * aa, 400, 0);
+                Hipp.GetComponent<Rigidbody>().AddForce(-200, 400, 0);
             }
             else if (_vertical == 0)
             {
@@ -681,9 +679,8 @@ public class RBike : MonoBehaviour
             {
                 SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = false;
             }
-            Vector2 vel = body.velocity;
             // Below 2 units/s forward, the camera leaves its long-view modes.
-            if (vel.x <= 2f)
+            if (body.velocity.x <= 2f)
             {
                 SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = false;
             }
@@ -722,8 +719,7 @@ public class RBike : MonoBehaviour
                         // This is a second, fixed-1500 throttle push while leaning back on the
                         // ground, on top of the push made earlier in the same step.
                         ApplyTorqueBike(1500);
-                        Vector2 vel2 = body.velocity;
-                        if (vel2.x <= 0.2)
+                        if (body.velocity.x <= 0.2)
                         {
                             body.angularVelocity = angvel;
                         }
@@ -733,8 +729,7 @@ public class RBike : MonoBehaviour
                     {
                         if (rayHit_back.collider == null)
                         {
-                            Vector2 vel3 = body.velocity;
-                            if (vel3.x <= 0.2)
+                            if (body.velocity.x <= 0.2)
                             {
                                 body.angularVelocity = angvel;
                             }
@@ -750,15 +745,14 @@ public class RBike : MonoBehaviour
             // The suspension and rear rod are purely visual. The rod is turned to point at the
             // back wheel using atan2 of the offset.
             FSuspension.transform.position = frontwheel.transform.position;
-            Vector3 jkl = backwheel.transform.position - BWheelRod.transform.position;
-            Vector3 jkl2 = BWheelRod.transform.eulerAngles;
-            float thet = Mathf.Atan2(jkl.y, jkl.x);
-            jkl2.z = (thet * Mathf.Rad2Deg);
-            BWheelRod.transform.eulerAngles = jkl2;
-            Vector2 vel4 = body.velocity;
+            Vector3 rodToWheel = backwheel.transform.position - BWheelRod.transform.position;
+            Vector3 rodAngles = BWheelRod.transform.eulerAngles;
+            float angle = Mathf.Atan2(rodToWheel.y, rodToWheel.x);
+            rodAngles.z = (angle * Mathf.Rad2Deg);
+            BWheelRod.transform.eulerAngles = rodAngles;
             // The player's forward speed is hard-capped at 17. ApplyTorqueBike only stops adding
             // force above 18.
-            if (vel4.x >= 17)
+            if (body.velocity.x >= 17)
             {
                 body.velocity = new Vector3(17, body.velocity.y, 0);
             }
@@ -918,8 +912,6 @@ public class RBike : MonoBehaviour
         anim_pant.material.mainTexture = txtr;
         ragdoll_pant.material.mainTexture = txtr;
     }
-
-    int aa;
 
     public SkinnedMeshRenderer anim_helmet, ragdoll_helmet;
     bool onPress;

@@ -4,8 +4,8 @@ public class Rotate : MonoBehaviour {
 
 	Vector3 angle;
 	public float speed=0.5f;
-	public enum myEnum {x,y,z};
-	public myEnum _myAxis;
+	public enum Axis {x,y,z};
+	public Axis _myAxis;
 	Vector3 Rot;
 	public bool isRotate;
 	// Use this for initialization
@@ -27,16 +27,16 @@ public class Rotate : MonoBehaviour {
 			transform.localEulerAngles =Rot;
 			return;
 		}
-		if(_myAxis==myEnum.x)
+		if(_myAxis==Axis.x)
 		{
 			// Here speed is degrees per second, so 0.5 turns one degree every two seconds.
 			transform.Rotate(Vector3.right*speed*Time.deltaTime);
 		}
-		else if(_myAxis==myEnum.y) 
+		else if(_myAxis==Axis.y) 
 		{
 			transform.Rotate(Vector3.up*speed*Time.deltaTime);
 		}
-		else if(_myAxis==myEnum.z)
+		else if(_myAxis==Axis.z)
 		{
 			transform.Rotate(Vector3.forward*speed*Time.deltaTime);
 		}

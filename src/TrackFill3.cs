@@ -8,7 +8,6 @@ public class TrackFill3 : MonoBehaviour {
 	public float timeTravel = 1f;
 		
 	public float distanceToMaintain = 5f;
-	 int aa;
 	void Start () {
 		
 	}
@@ -20,11 +19,6 @@ public class TrackFill3 : MonoBehaviour {
 			// refObject needs at least as many entries as objectToMove, because they are paired by
 			// index.
 			for (int i=0; i<objectToMove.Length; i++) {
-				aa=i;
-				if(aa==0){
-					aa=1;
-				}
-
 				// Each element starts 0.2s after the one before it, so element 3 starts 0.6s after
 				// the first.
 				iTween.MoveTo (objectToMove [i], iTween.Hash (axisToMove, refObject [i].transform.position.x, "time", timeTravel, "delay", i * 0.2f));
@@ -33,22 +27,12 @@ public class TrackFill3 : MonoBehaviour {
 			
 		case "y":
 			for (int i=0; i<objectToMove.Length; i++) {
-				aa=i;
-				if(aa==0){
-					aa=1;
-				}
-					
 				iTween.MoveTo (objectToMove [i], iTween.Hash (axisToMove, refObject [i].transform.position.y, "time", timeTravel, "delay", i * 0.2f));
 			}
 			break;
 			
 		case "z":
 			for (int i=0; i<objectToMove.Length; i++) {
-				aa=i;
-				if(aa==0){
-					aa=1;
-				}
-
 				iTween.MoveTo (objectToMove [i], iTween.Hash (axisToMove, refObject [i].transform.position.z, "time", timeTravel, "delay", i * 0.2f));
 			}
 			break;
