@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static TestHost;
 
-/// <summary>Jobs J11..J17 (level editor, user levels, version check, countdown, log viewer) through the
+/// <summary>The level editor, user levels, version check, countdown and log viewer through the
 /// example's scenes, then the rules they rest on. Click pixels: see example/EditorScenes.cs.</summary>
 public class EditorTests
 {
@@ -82,7 +82,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void J11_SaveOnDevice()
+	public void SaveOnDevice()
 	{
 		Editor();
 		Place("Ground", 5, -1, 0);
@@ -109,7 +109,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void J12_Publish()
+	public void Publish()
 	{
 		Editor();
 		Place("Ground", 5, -1, 0);
@@ -124,7 +124,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void J13_PlayByCode() => Serve("21", () =>
+	public void PlayByCode() => Serve("21", () =>
 	{
 		var log = new List<string>();
 		Application.logMessageReceived += (c, s, t) => log.Add(c);
@@ -152,7 +152,7 @@ public class EditorTests
 	});
 
 	[Fact]
-	public void J14_FinishCustomTrack()
+	public void FinishCustomTrack()
 	{
 		Editor();
 		var log = new List<string>();
@@ -185,7 +185,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void J15_VersionCheck() => Serve("22", () =>
+	public void VersionCheck() => Serve("22", () =>
 	{
 		Start();
 		Until(() => G("updateBtn").transform.position.y > 0.65f);
@@ -198,7 +198,7 @@ public class EditorTests
 	});
 
 	[Fact]
-	public void J16_DailyChallenge()
+	public void DailyChallenge()
 	{
 		Start();
 		Do("wait 0.1");
@@ -218,7 +218,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void J17_LogViewer()
+	public void LogViewer()
 	{
 		Editor();
 		Debug.Log("kept line");

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static TestHost;
 
-/// <summary>Jobs J1..J10 (menu, ride, race) through the example's scenes, then the rules they rest on.
+/// <summary>The menu, rides and races through the example's scenes, then the rules they rest on.
 /// Touch pixels of the controls: see example/GameScene.cs.</summary>
 public class GameTests
 {
@@ -55,7 +55,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_ChooseLevel()
+	public void ChooseLevel()
 	{
 		Start();
 		PlayerPrefManager.setIntVal(Wa, 3);
@@ -78,7 +78,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_Ride()
+	public void Ride()
 	{
 		Start();
 		BikeUpgrade.current_bike = 5;
@@ -106,7 +106,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_FinishLevel()
+	public void FinishLevel()
 	{
 		Start();
 		Play(1, 2);
@@ -130,7 +130,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J4_CrashResumeFail()
+	public void CrashResumeFail()
 	{
 		Start();
 		Play(1);
@@ -162,7 +162,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_SavePointsAndStars()
+	public void SavePointsAndStars()
 	{
 		Start();
 		Play(1);
@@ -183,7 +183,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J6_MultiplayerRace()
+	public void MultiplayerRace()
 	{
 		Start();
 		PlayerPrefManager.ADDCOINS(1500);
@@ -233,7 +233,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_TrackPieces()
+	public void TrackPieces()
 	{
 		Start();
 		Play(1);
@@ -270,7 +270,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J8_UnlockAllLevels()
+	public void UnlockAllLevels()
 	{
 		Start();
 		Play(9);
@@ -289,7 +289,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J9_LevelTiles()
+	public void LevelTiles()
 	{
 		Start();
 		PlayerPrefManager.setIntVal(Wa, 2);
@@ -308,7 +308,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_Sounds()
+	public void Sounds()
 	{
 		Start();
 		Play(1);
