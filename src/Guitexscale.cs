@@ -5,17 +5,17 @@ using UnityEngine;
 /// </summary>
 public class Guitexscale
 {
-	public static float ydashval;
+	public static float widthDivisor;
 
-	public static float zval;
+	public static float heightDivisor;
 
 	/// <summary>
-	/// Sets ydashval and zval so that Screen.width / ydashval is w scaled by Screen.width / refW and
-	/// Screen.width / zval is h scaled by Screen.height / refH.
+	/// Sets widthDivisor and heightDivisor so that Screen.width / widthDivisor is w scaled by
+	/// Screen.width / refW and Screen.width / heightDivisor is h scaled by Screen.height / refH.
 	/// </summary>
 	public static void buttoncalculations(float w, float h, float refW, float refH)
 	{
-		ydashval = refW / w;
-		zval = Screen.width * refH / (h * Screen.height);
+		widthDivisor = refW / w;
+		heightDivisor = Screen.width * refH / (h * Screen.height);
 	}
 }

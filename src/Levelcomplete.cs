@@ -87,18 +87,18 @@ public class Levelcomplete : MonoBehaviour
 			foreach (Transform button in transform)
 			{
 				Guitexscale.buttoncalculations(button.GetComponent<GUITexture>().pixelInset.width, button.GetComponent<GUITexture>().pixelInset.height, 1280f, 720f);
-				button.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
+				button.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.widthDivisor, Screen.width / Guitexscale.heightDivisor);
 			}
 			foreach (Transform confirmItem in Confirmpopup.transform)
 			{
 				Guitexscale.buttoncalculations(confirmItem.GetComponent<GUITexture>().pixelInset.width, confirmItem.GetComponent<GUITexture>().pixelInset.height, 1280f, 720f);
-				confirmItem.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
+				confirmItem.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.widthDivisor, Screen.width / Guitexscale.heightDivisor);
 				confirmItem.GetComponent<GUITexture>().enabled = false;
 			}
 			foreach (Transform confirmationItem in Confirmationpopup.transform)
 			{
 				Guitexscale.buttoncalculations(confirmationItem.GetComponent<GUITexture>().pixelInset.width, confirmationItem.GetComponent<GUITexture>().pixelInset.height, 1280f, 720f);
-				confirmationItem.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
+				confirmationItem.GetComponent<GUITexture>().pixelInset = new Rect(0f, 0f, Screen.width / Guitexscale.widthDivisor, Screen.width / Guitexscale.heightDivisor);
 			}
 			// Splits the remaining seconds into minutes and seconds; 125 gives 2 and 5.
 			Minutes = Mathf.Abs(Leveltarget.roundedRestSeconds / 60);
