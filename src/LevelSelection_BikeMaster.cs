@@ -113,13 +113,13 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Writes 20 as the unlock count for both worlds, refreshes any open pages, then reloads the
-	/// menu scene; startwithPage is set after the load call.
+	/// Writes each world's level count as its unlock count, refreshes any open pages, then reloads
+	/// the menu scene; startwithPage is set after the load call.
 	/// </summary>
 	public static void unlockalllevels()
 	{
-		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 20);
-		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 20);
+		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, CreateLevelButtons_BM.totalLevelsInGameW1);
+		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, CreateLevelButtons_BM.totalLevelsInGameW2);
 		if (mee)
 		{
 			mee.objectsType1[2].gameObject.SetActive(false);
