@@ -82,11 +82,12 @@ public class MultiPlayerFinish : MonoBehaviour {
     {
         // Multiplayer worlds start at 3, hence the -3. The prize is three times the entry fee; a
         // fee of 500 pays 1500.
-        prizeText.text = (SelectMultiPlayerWorld.PayToPlay[SelectWorld_BM.selectedWorld - 3] * 3).ToString();
+        int prize = SelectMultiPlayerWorld.PayToPlay[SelectWorld_BM.selectedWorld - 3] * 3;
+        prizeText.text = prize.ToString();
         // Coins are credited at once, so leaving before the two-second count ends keeps them.
-        PlayerPrefManager.ADDCOINS(SelectMultiPlayerWorld.PayToPlay[SelectWorld_BM.selectedWorld - 3] * 3);
+        PlayerPrefManager.ADDCOINS(prize);
         // iTween calls UpdateCoinsText and CoinsAnimFinish by name, so they must keep these names.
-        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", SelectMultiPlayerWorld.PayToPlay[SelectWorld_BM.selectedWorld - 3] * 3, "onupdate", "UpdateCoinsText", "time", 2.0f, "easetype", iTween.EaseType.linear, "oncomplete", "CoinsAnimFinish"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", prize, "onupdate", "UpdateCoinsText", "time", 2.0f, "easetype", iTween.EaseType.linear, "oncomplete", "CoinsAnimFinish"));
     }
 
     void UpdateCoinsText(int val)

@@ -802,7 +802,6 @@ public class RBike : MonoBehaviour
             if (rayHit_back.collider != null)
             {
                 body.AddForce(BikeDirection * BoostSpeed);
-                Isbooster = true;
             }
             yield return new WaitForSeconds(.01f);
         }
